@@ -1,0 +1,50 @@
+using ObsaVik.Dimensions.Data.Extended;
+using ObsaVik.Dimensions.Services.Contracts;
+using System;
+using Xamarin.Forms;
+
+namespace ObsaVik.Dimensions.ViewModels.PackListViewModels
+{
+    /// <summary>
+    /// FunPackListViewModel.
+    /// </summary>
+    public class FunPackListViewModel : PackListViewModel
+    {
+        protected override Func<PackEx, bool> PredicateFilter
+        {
+            get
+            {
+                // Keeps only packs with type_id 5.
+                return x => x.type_id == 5;
+            }
+        }
+
+        public override string PageTitle
+        {
+            get
+            {
+                // OnPlatform takes values in the order iOS, Android, WinPhone, so only Android
+                // splits the title onto two lines.
+                return $"Fun{Device.OnPlatform(" ", Environment.NewLine, " ")}Pack";
+            }
+        }
+
+        public override string PageIcon
+        {
+            get
+            {
+                // Only iOS shows an icon; the other platforms get null.
+                return Device.OnPlatform("fun.png", null, null);
+            }
+        }
+
+        /// <summary>
+        /// FunPackListViewModel constructor.
+        /// </summary>
+        public FunPackListViewModel(IDataService dataService, INavigationService navigationService)
+            : base(dataService, navigationService)
+        {
+
+        }
+    }
+}

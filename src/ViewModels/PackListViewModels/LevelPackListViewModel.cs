@@ -1,0 +1,51 @@
+using ObsaVik.Dimensions.Data.Extended;
+using ObsaVik.Dimensions.Services.Contracts;
+using System;
+using Xamarin.Forms;
+
+namespace ObsaVik.Dimensions.ViewModels.PackListViewModels
+{
+    /// <summary>
+    /// LevelPackListViewModel.
+    /// </summary>
+    public class LevelPackListViewModel : PackListViewModel
+    {
+
+        protected override Func<PackEx, bool> PredicateFilter
+        {
+            get
+            {
+                // Keeps only packs with type_id 2.
+                return x => x.type_id == 2;
+            }
+        }
+
+        public override string PageTitle
+        {
+            get
+            {
+                // OnPlatform takes values in the order iOS, Android, WinPhone, so only Android
+                // splits the title onto two lines.
+                return $"Level{Device.OnPlatform(" ", Environment.NewLine, " ")}Pack";
+            }
+        }
+
+        public override string PageIcon
+        {
+            get
+            {
+                // Only iOS shows an icon; the other platforms get null.
+                return Device.OnPlatform("level.png", null, null);
+            }
+        }
+
+        /// <summary>
+        /// LevelPackListViewModel constructor.
+        /// </summary>
+        public LevelPackListViewModel(IDataService dataService, INavigationService navigationService)
+            : base(dataService, navigationService)
+        {
+
+        }
+    }
+}

@@ -1,0 +1,51 @@
+using ObsaVik.Dimensions.Data.Extended;
+using ObsaVik.Dimensions.Services.Contracts;
+using System;
+using Xamarin.Forms;
+
+namespace ObsaVik.Dimensions.ViewModels.PackListViewModels
+{
+    /// <summary>
+    /// TeamPackListViewModel.
+    /// </summary>
+    public class TeamPackListViewModel : PackListViewModel
+    {
+
+        protected override Func<PackEx, bool> PredicateFilter
+        {
+            get
+            {
+                // Keeps only packs with type_id 3.
+                return x => x.type_id == 3;
+            }
+        }
+
+        public override string PageTitle
+        {
+            get
+            {
+                // OnPlatform takes values in the order iOS, Android, WinPhone, so only Android
+                // splits the title onto two lines.
+                return $"Team{Device.OnPlatform(" ", Environment.NewLine, " ")}Pack";
+            }
+        }
+
+        public override string PageIcon
+        {
+            get
+            {
+                // Only iOS shows an icon; the other platforms get null.
+                return Device.OnPlatform("team.png", null, null);
+            }
+        }
+
+        /// <summary>
+        /// TeamPackListViewModel constructor.
+        /// </summary>
+        public TeamPackListViewModel(IDataService dataService, INavigationService navigationService)
+            : base(dataService, navigationService)
+        {
+
+        }
+    }
+}
