@@ -12,9 +12,10 @@ using GalaSoft.MvvmLight.Messaging;
 using Microsoft.Azure.Mobile;
 using Microsoft.Azure.Mobile.Analytics;
 using Microsoft.Azure.Mobile.Crashes;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
+using MenuItem = ObsaVik.Dimensions.Objects.MenuItem;
 
 namespace ObsaVik.Dimensions
 {

@@ -11,7 +11,7 @@ namespace ObsaVik.Dimensions.Converters
 	/// </summary>
 	public class ConvertStateEnumToNumber : IValueConverter
 	{
-		public object Convert (object value, Type targetType, object parameter, CultureInfo culture)
+		public object Convert (object value, System.Type targetType, object parameter, CultureInfo culture)
 		{
 			if (value == null) {
 				return 0;
@@ -30,7 +30,7 @@ namespace ObsaVik.Dimensions.Converters
 			}
 		}
 
-		public object ConvertBack (object value, Type targetType, object parameter, CultureInfo culture)
+		public object ConvertBack (object value, System.Type targetType, object parameter, CultureInfo culture)
 		{
 			if (value == null) {
 				return State.None;

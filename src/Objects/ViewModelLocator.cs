@@ -12,7 +12,7 @@ namespace ObsaVik.Dimensions.Objects
         {
             get
             {
-                return Microsoft.Practices.ServiceLocation.ServiceLocator.Current.GetInstance<ViewModels.PackListViewModels.FunPackListViewModel>();
+                return CommonServiceLocator.ServiceLocator.Current.GetInstance<ViewModels.PackListViewModels.FunPackListViewModel>();
             }
         }
 
@@ -23,7 +23,7 @@ namespace ObsaVik.Dimensions.Objects
         {
             get
             {
-                return Microsoft.Practices.ServiceLocation.ServiceLocator.Current.GetInstance<ViewModels.PackListViewModels.LevelPackListViewModel>();
+                return CommonServiceLocator.ServiceLocator.Current.GetInstance<ViewModels.PackListViewModels.LevelPackListViewModel>();
             }
         }
 
@@ -34,7 +34,7 @@ namespace ObsaVik.Dimensions.Objects
         {
             get
             {
-                return Microsoft.Practices.ServiceLocation.ServiceLocator.Current.GetInstance<ViewModels.PackListViewModels.PolyBagListViewModel>();
+                return CommonServiceLocator.ServiceLocator.Current.GetInstance<ViewModels.PackListViewModels.PolyBagListViewModel>();
             }
         }
 
@@ -45,7 +45,7 @@ namespace ObsaVik.Dimensions.Objects
         {
             get
             {
-                return Microsoft.Practices.ServiceLocation.ServiceLocator.Current.GetInstance<ViewModels.PackListViewModels.StoryPackListViewModel>();
+                return CommonServiceLocator.ServiceLocator.Current.GetInstance<ViewModels.PackListViewModels.StoryPackListViewModel>();
             }
         }
 
@@ -56,7 +56,7 @@ namespace ObsaVik.Dimensions.Objects
         {
             get
             {
-                return Microsoft.Practices.ServiceLocation.ServiceLocator.Current.GetInstance<ViewModels.PackListViewModels.TeamPackListViewModel>();
+                return CommonServiceLocator.ServiceLocator.Current.GetInstance<ViewModels.PackListViewModels.TeamPackListViewModel>();
             }
         }
 
@@ -67,7 +67,7 @@ namespace ObsaVik.Dimensions.Objects
         {
             get
             {
-                return Microsoft.Practices.ServiceLocation.ServiceLocator.Current.GetInstance<ViewModels.PackListViewModels.OwnedPackListViewModel>();
+                return CommonServiceLocator.ServiceLocator.Current.GetInstance<ViewModels.PackListViewModels.OwnedPackListViewModel>();
             }
         }
 
@@ -78,7 +78,7 @@ namespace ObsaVik.Dimensions.Objects
         {
             get
             {
-                return Microsoft.Practices.ServiceLocation.ServiceLocator.Current.GetInstance<ViewModels.PackListViewModels.WantedPackListViewModel>();
+                return CommonServiceLocator.ServiceLocator.Current.GetInstance<ViewModels.PackListViewModels.WantedPackListViewModel>();
             }
         }
 
@@ -89,7 +89,7 @@ namespace ObsaVik.Dimensions.Objects
         {
             get
             {
-                return Microsoft.Practices.ServiceLocation.ServiceLocator.Current.GetInstance<ViewModels.AbilityListViewModel>();
+                return CommonServiceLocator.ServiceLocator.Current.GetInstance<ViewModels.AbilityListViewModel>();
             }
         }
 
@@ -100,7 +100,7 @@ namespace ObsaVik.Dimensions.Objects
         {
             get
             {
-                return Microsoft.Practices.ServiceLocation.ServiceLocator.Current.GetInstance<ViewModels.AbilityDetailViewModel>();
+                return CommonServiceLocator.ServiceLocator.Current.GetInstance<ViewModels.AbilityDetailViewModel>();
             }
         }
 
@@ -111,7 +111,7 @@ namespace ObsaVik.Dimensions.Objects
         {
             get
             {
-                return Microsoft.Practices.ServiceLocation.ServiceLocator.Current.GetInstance<ViewModels.LevelListViewModel>();
+                return CommonServiceLocator.ServiceLocator.Current.GetInstance<ViewModels.LevelListViewModel>();
             }
         }
 
@@ -122,7 +122,7 @@ namespace ObsaVik.Dimensions.Objects
         {
             get
             {
-                return Microsoft.Practices.ServiceLocation.ServiceLocator.Current.GetInstance<ViewModels.LevelDetailViewModel>();
+                return CommonServiceLocator.ServiceLocator.Current.GetInstance<ViewModels.LevelDetailViewModel>();
             }
         }
 
@@ -133,7 +133,7 @@ namespace ObsaVik.Dimensions.Objects
         {
             get
             {
-                return Microsoft.Practices.ServiceLocation.ServiceLocator.Current.GetInstance<ViewModels.PackTabbedViewModel>();
+                return CommonServiceLocator.ServiceLocator.Current.GetInstance<ViewModels.PackTabbedViewModel>();
             }
         }
 
@@ -144,7 +144,7 @@ namespace ObsaVik.Dimensions.Objects
         {
             get
             {
-                return Microsoft.Practices.ServiceLocation.ServiceLocator.Current.GetInstance<ViewModels.PackDetailViewModel>();
+                return CommonServiceLocator.ServiceLocator.Current.GetInstance<ViewModels.PackDetailViewModel>();
             }
         }
 
@@ -155,7 +155,7 @@ namespace ObsaVik.Dimensions.Objects
         {
             get
             {
-                return Microsoft.Practices.ServiceLocation.ServiceLocator.Current.GetInstance<ViewModels.RedBrickListViewModel>();
+                return CommonServiceLocator.ServiceLocator.Current.GetInstance<ViewModels.RedBrickListViewModel>();
             }
         }
 
@@ -166,7 +166,7 @@ namespace ObsaVik.Dimensions.Objects
         {
             get
             {
-                return Microsoft.Practices.ServiceLocation.ServiceLocator.Current.GetInstance<ViewModels.RedBrickDetailViewModel>();
+                return CommonServiceLocator.ServiceLocator.Current.GetInstance<ViewModels.RedBrickDetailViewModel>();
             }
         }
 
@@ -177,7 +177,7 @@ namespace ObsaVik.Dimensions.Objects
         {
             get
             {
-                return Microsoft.Practices.ServiceLocation.ServiceLocator.Current.GetInstance<ViewModels.AdventureWorldListViewModel>();
+                return CommonServiceLocator.ServiceLocator.Current.GetInstance<ViewModels.AdventureWorldListViewModel>();
             }
         }
 
@@ -188,7 +188,7 @@ namespace ObsaVik.Dimensions.Objects
         {
             get
             {
-                return Microsoft.Practices.ServiceLocation.ServiceLocator.Current.GetInstance<ViewModels.AdventureWorldDetailViewModel>();
+                return CommonServiceLocator.ServiceLocator.Current.GetInstance<ViewModels.AdventureWorldDetailViewModel>();
             }
         }
 
@@ -199,7 +199,7 @@ namespace ObsaVik.Dimensions.Objects
         {
             get
             {
-                return Microsoft.Practices.ServiceLocation.ServiceLocator.Current.GetInstance<ViewModels.PieceDetailViewModel>();
+                return CommonServiceLocator.ServiceLocator.Current.GetInstance<ViewModels.PieceDetailViewModel>();
             }
         }
 
@@ -210,7 +210,7 @@ namespace ObsaVik.Dimensions.Objects
         {
             get
             {
-                return Microsoft.Practices.ServiceLocation.ServiceLocator.Current.GetInstance<ViewModels.PieceTabbedViewModel>();
+                return CommonServiceLocator.ServiceLocator.Current.GetInstance<ViewModels.PieceTabbedViewModel>();
             }
         }
 
@@ -221,7 +221,7 @@ namespace ObsaVik.Dimensions.Objects
         {
             get
             {
-                return Microsoft.Practices.ServiceLocation.ServiceLocator.Current.GetInstance<ViewModels.PieceListViewModels.FigurePieceListViewModel>();
+                return CommonServiceLocator.ServiceLocator.Current.GetInstance<ViewModels.PieceListViewModels.FigurePieceListViewModel>();
             }
         }
 
@@ -232,7 +232,7 @@ namespace ObsaVik.Dimensions.Objects
         {
             get
             {
-                return Microsoft.Practices.ServiceLocation.ServiceLocator.Current.GetInstance<ViewModels.PieceListViewModels.VehiclePieceListViewModel>();
+                return CommonServiceLocator.ServiceLocator.Current.GetInstance<ViewModels.PieceListViewModels.VehiclePieceListViewModel>();
             }
         }
 
@@ -243,7 +243,7 @@ namespace ObsaVik.Dimensions.Objects
         {
             get
             {
-                return Microsoft.Practices.ServiceLocation.ServiceLocator.Current.GetInstance<ViewModels.PieceListViewModels.GadgetPieceListViewModel>();
+                return CommonServiceLocator.ServiceLocator.Current.GetInstance<ViewModels.PieceListViewModels.GadgetPieceListViewModel>();
             }
         }
 
@@ -254,7 +254,7 @@ namespace ObsaVik.Dimensions.Objects
         {
             get
             {
-                return Microsoft.Practices.ServiceLocation.ServiceLocator.Current.GetInstance<ViewModels.MenuViewModel>();
+                return CommonServiceLocator.ServiceLocator.Current.GetInstance<ViewModels.MenuViewModel>();
             }
         }
 

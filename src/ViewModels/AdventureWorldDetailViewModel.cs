@@ -5,6 +5,7 @@ using ObsaVik.Dimensions.ViewModels.Base;
 using System.Linq;
 using System.Windows.Input;
 using Xamarin.Forms;
+using CheckBox = ObsaVik.Dimensions.Controls.CheckBox;
 
 namespace ObsaVik.Dimensions.ViewModels
 {

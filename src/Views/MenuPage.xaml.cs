@@ -2,6 +2,7 @@ using ObsaVik.Dimensions.Objects;
 using ObsaVik.Dimensions.ViewModels;
 
 using Xamarin.Forms;
+using MenuItem = ObsaVik.Dimensions.Objects.MenuItem;
 
 namespace ObsaVik.Dimensions.Views
 {
