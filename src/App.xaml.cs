@@ -67,10 +67,10 @@ namespace ObsaVik.Dimensions
             // Must run before CreateInitialPage, which reads ViewModels.
             Initialize();
 
-            CreateInitialPage();
-
             // Counts app launches; a missing setting starts at 0, so the first run stores 1.
             DbHelper.Instance.Increment(Const.SETTING_RUN_COUNT);
+
+            CreateInitialPage();
 
             if (Device.RuntimePlatform == Device.Android)
             {

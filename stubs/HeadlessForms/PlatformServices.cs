@@ -93,7 +93,7 @@ namespace HeadlessForms
 
         public IIsolatedStorageFile GetUserStoreForApplication()
         {
-            throw new NotSupportedException("The headless platform has no isolated storage.");
+            return new IsolatedStorage();
         }
 
         public void OpenUriAction(Uri uri)
