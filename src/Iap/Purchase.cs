@@ -68,7 +68,7 @@ namespace ObsaVik.Dimensions.Iap
                 if (!connected)
                     return new Result<bool> (ErrorCodes.CouldNotConnect, "Could not connect");
                 //try to purchase item
-                var purchase = await CrossInAppBilling.Current.PurchaseAsync(productId, ItemType.InAppPurchase, "apppayload");
+                var purchase = await CrossInAppBilling.Current.PurchaseAsync(productId, ItemType.InAppPurchase, "apppayload", new Verify());
                 if (purchase == null)
                     return new Result<bool>(ErrorCodes.PurchaseFailed, "Purchase failed.");
                 if (purchase.State == PurchaseState.Purchased)
@@ -93,7 +93,7 @@ namespace ObsaVik.Dimensions.Iap
                 if (!connected)
                     return new Result<bool>(ErrorCodes.CouldNotConnect, "Could not connect");
                 //try to purchase item
-                var purchase = await CrossInAppBilling.Current.PurchaseAsync(productId, ItemType.InAppPurchase, "apppayload");
+                var purchase = await CrossInAppBilling.Current.PurchaseAsync(productId, ItemType.InAppPurchase, "apppayload", new Verify());
                 if (purchase == null)
                     return new Result<bool>(ErrorCodes.PurchaseFailed, "Purchase failed.");
                 if (purchase.State != PurchaseState.Purchased)

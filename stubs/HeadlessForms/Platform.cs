@@ -43,7 +43,7 @@ namespace HeadlessForms
             MessagingCenter.Subscribe<Page, AlertArguments>(_subscriber, Page.AlertSignalName, (page, args) =>
             {
                 lock (_alerts) _alerts.Add(args);
-                var answer = args.Cancel == null || AnswerAlert(args);
+                var answer = args.Accept != null && AnswerAlert(args);
                 Console.WriteLine($"[alert] {args.Title}: {args.Message} -> {(answer ? args.Accept : args.Cancel)}");
                 args.SetResult(answer);
             });

@@ -37,11 +37,18 @@ namespace Plugin.InAppBilling
         }
 
         /// <summary>
-        /// Null (nothing bought) unless the product is in the store's record.
+        /// Null (nothing bought) unless the product is in the store's record and the app's
+        /// verifier accepts the purchase.
         /// </summary>
-        public Task<InAppBillingPurchase> PurchaseAsync(string productId, ItemType itemType, string payload)
+        public async Task<InAppBillingPurchase> PurchaseAsync(string productId, ItemType itemType, string payload, IInAppBillingVerifyPurchase verifyPurchase = null)
         {
-            return Task.FromResult(_bought.Contains(productId) ? ToPurchase(productId) : null);
+            if (!_bought.Contains(productId))
+                return null;
+
+            var purchase = ToPurchase(productId);
+            if (verifyPurchase != null && !await verifyPurchase.VerifyPurchase(payload, purchase.PurchaseToken, productId, purchase.PurchaseToken))
+                return null;
+            return purchase;
         }
 
         public Task<IEnumerable<InAppBillingPurchase>> GetPurchasesAsync(ItemType itemType)

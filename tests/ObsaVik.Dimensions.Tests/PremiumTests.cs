@@ -54,6 +54,11 @@ namespace ObsaVik.Dimensions.Tests
             Assert.Equal("Failed to buy a drink :( Purchase failed.", AppHarness.LastAlert);
             Assert.Equal(0, DbHelper.Instance.GetSetting(Const.SETTING_DRINKS_BOUGHT, 0));
 
+            HeadlessForms.Platform.AnswerAlert = args => false;
+            TapShare(app, 1);
+            Assert.Equal("PREMIUM", HeadlessForms.Platform.Alerts.Last().Title);
+            Assert.Equal("This is a premium feature. Do you want to support the app by upgrading to PREMIUM?", AppHarness.LastAlert);
+            HeadlessForms.Platform.AnswerAlert = args => true;
             TapShare(app, 1);
             var alerts = HeadlessForms.Platform.Alerts;
             Assert.Equal("This is a premium feature. Do you want to support the app by upgrading to PREMIUM?", alerts[alerts.Count - 2].Message);
