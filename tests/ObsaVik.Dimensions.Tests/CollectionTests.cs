@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Threading.Tasks;
 using ObsaVik.Dimensions.Data;
 using ObsaVik.Dimensions.Data.Extended;
 using ObsaVik.Dimensions.Data.Objects;
@@ -14,10 +15,10 @@ namespace ObsaVik.Dimensions.Tests
         private static IDataService Data(App app) => app.GetInstance<IDataService>();
 
         [Fact]
-        public void SavedCollectionIsThereAgainAfterARestartWithOneRowPerItem()
+        public async Task SavedCollectionIsThereAgainAfterARestartWithOneRowPerItem()
         {
             var app = AppHarness.StartFresh();
-            var level = Data(app).FindLevels((a, b) => a.id - b.id).Result.First();
+            var level = (await Data(app).FindLevels((a, b) => a.id - b.id)).First();
             var levelDetail = App.Instance.ViewModels.LevelDetail;
             levelDetail.Set(level);
             level.Data.IsFinished = true;
@@ -27,16 +28,16 @@ namespace ObsaVik.Dimensions.Tests
             level.RescueCharacter.Data.IsFound = true;
             levelDetail.OnToggledRescueCharacterCommand.Execute(null);
 
-            var redBrick = Data(app).FindRedBricks((a, b) => a.id - b.id).Result.First();
+            var redBrick = (await Data(app).FindRedBricks((a, b) => a.id - b.id)).First();
             App.Instance.ViewModels.RedBrickDetail.Set(redBrick);
             redBrick.Data.State = RedBrickState.Found;
             App.Instance.ViewModels.RedBrickDetail.Save();
 
-            var world = Data(app).FindAdventureWorlds((a, b) => a.id - b.id).Result.First();
+            var world = (await Data(app).FindAdventureWorlds((a, b) => a.id - b.id)).First();
             App.Instance.ViewModels.AdventureWorldDetail.Set(world);
             App.Instance.ViewModels.AdventureWorldDetail.OnRepairLocationItemClicked.Execute(world.RepairLocations[0]);
 
-            var pack = Data(app).FindPacks(x => x.id == 2, (a, b) => 0).Result.Single();
+            var pack = (await Data(app).FindPacks(x => x.id == 2, (a, b) => 0)).Single();
             var packDetail = App.Instance.ViewModels.PackDetail;
             packDetail.Set(pack);
             pack.Data.State = State.Owned;
@@ -46,23 +47,23 @@ namespace ObsaVik.Dimensions.Tests
             packDetail.Save();
 
             var again = AppHarness.Restart();
-            var savedLevel = Data(again).FindLevels((a, b) => a.id - b.id).Result.First();
+            var savedLevel = (await Data(again).FindLevels((a, b) => a.id - b.id)).First();
             Assert.True(savedLevel.Data.IsFinished);
             Assert.True(savedLevel.MiniKits[0].Data.IsFound);
             Assert.False(savedLevel.MiniKits[1].Data.IsFound);
             Assert.True(savedLevel.RescueCharacter.Data.IsFound);
-            Assert.Equal(RedBrickState.Found, Data(again).FindRedBricks((a, b) => a.id - b.id).Result.First().Data.State);
-            Assert.True(Data(again).FindAdventureWorlds((a, b) => a.id - b.id).Result.First().RepairLocations[0].Data.IsRepaired);
-            Assert.Equal(State.Wishlist, Data(again).FindPacks(x => x.id == 2, (a, b) => 0).Result.Single().Data.State);
+            Assert.Equal(RedBrickState.Found, (await Data(again).FindRedBricks((a, b) => a.id - b.id)).First().Data.State);
+            Assert.True((await Data(again).FindAdventureWorlds((a, b) => a.id - b.id)).First().RepairLocations[0].Data.IsRepaired);
+            Assert.Equal(State.Wishlist, (await Data(again).FindPacks(x => x.id == 2, (a, b) => 0)).Single().Data.State);
             Assert.Single(DbHelper.Instance.GetItems());
             Assert.Single(DbHelper.Instance.GetLevels());
         }
 
         [Fact]
-        public void CatalogueLinksNamesDatesAndAbilitiesOnce()
+        public async Task CatalogueLinksNamesDatesAndAbilitiesOnce()
         {
             var app = AppHarness.StartFresh();
-            var packs = Data(app).FindPacks(x => true, (a, b) => a.id - b.id).Result;
+            var packs = (await Data(app).FindPacks(x => true, (a, b) => a.id - b.id));
 
             Assert.Equal("Wonder Woman ", packs[0].name);
             Assert.Equal("Wonder Woman Fun Pack", packs[0].Fullname);
@@ -78,7 +79,7 @@ namespace ObsaVik.Dimensions.Tests
             Assert.Empty(packs[7].Pieces.Single().Abilities);
             Assert.Empty(packs[7].Abilities);
 
-            var world = Data(app).FindAdventureWorlds((a, b) => a.id - b.id).Result[1];
+            var world = (await Data(app).FindAdventureWorlds((a, b) => a.id - b.id))[1];
             Assert.Equal("The Simpsons ", world.name);
             Assert.Equal("The Simpsons Adventure World", world.Fullname);
         }

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Threading.Tasks;
 using ObsaVik.Dimensions.Controls;
 using ObsaVik.Dimensions.Data;
 using ObsaVik.Dimensions.Data.Extended;
@@ -122,34 +123,34 @@ namespace ObsaVik.Dimensions.Tests
         }
 
         [Fact]
-        public void PurchaseReportsAlreadyBoughtRestoredFailedConnectionAndConsumes()
+        public async Task PurchaseReportsAlreadyBoughtRestoredFailedConnectionAndConsumes()
         {
             var app = AppHarness.StartFresh();
             var purchase = new Purchase();
 
             app.HasBoughtPremium = true;
-            var already = purchase.BuyPremium().Result;
+            var already = (await purchase.BuyPremium());
             Assert.Equal(Purchase.ErrorCodes.AlreadyBought, already.ErrorCode);
             Assert.True(already.ResultItem);
 
             app.HasBoughtPremium = false;
             CrossInAppBilling.Current.MarkBought(Purchase.ProductId.NonConsumable.Premium);
-            var restored = purchase.BuyPremium().Result;
+            var restored = (await purchase.BuyPremium());
             Assert.Equal(Purchase.ErrorCodes.RestoredPreviousPurchase, restored.ErrorCode);
             Assert.True(app.HasBoughtPremium);
 
             CrossInAppBilling.Current.CanConnect = false;
-            var offline = new PurchaseService().HasPurchasedPremiumAsync().Result;
+            var offline = (await new PurchaseService().HasPurchasedPremiumAsync());
             Assert.Equal(Purchase.ErrorCodes.CouldNotConnect, offline.ErrorCode);
             Assert.False(offline.IsPurchased);
             CrossInAppBilling.Current.CanConnect = true;
 
             var paid = false;
             CrossInAppBilling.Current.MarkBought(Purchase.ProductId.Consumable.BuyUsADrink);
-            Assert.True(purchase.PurchaseConsumable(Purchase.ProductId.Consumable.BuyUsADrink, () => paid = true).Result.ResultItem);
+            Assert.True((await purchase.PurchaseConsumable(Purchase.ProductId.Consumable.BuyUsADrink, () => paid = true)).ResultItem);
             Assert.True(paid);
-            Assert.False(purchase.HasPurchased(Purchase.ProductId.Consumable.BuyUsADrink).Result.ResultItem);
-            Assert.Equal(Purchase.ErrorCodes.PurchaseFailed, purchase.PurchaseConsumable(Purchase.ProductId.Consumable.BuyUsADrink, null).Result.ErrorCode);
+            Assert.False((await purchase.HasPurchased(Purchase.ProductId.Consumable.BuyUsADrink)).ResultItem);
+            Assert.Equal(Purchase.ErrorCodes.PurchaseFailed, (await purchase.PurchaseConsumable(Purchase.ProductId.Consumable.BuyUsADrink, null)).ErrorCode);
         }
 
         [Fact]
