@@ -85,7 +85,7 @@ namespace HeadlessForms
         /// True when the page is on screen: the main page, the master or detail of a shown
         /// master-detail page, or the current page of a shown navigation or tabbed page.
         /// </summary>
-        public static bool IsShown(Page page)
+        private static bool IsShown(Page page)
         {
             var root = Application.Current?.MainPage;
             return root != null && ShownPages(root).Contains(page);

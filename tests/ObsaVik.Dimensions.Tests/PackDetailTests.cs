@@ -73,13 +73,20 @@ namespace ObsaVik.Dimensions.Tests
             for (var i = 0; i < 3; i++)
             {
                 AppHarness.Tap(build);
-                Assert.IsType<BuildingInstructionPopup>(PopupNavigation.PopupStack.Single());
-                PopupNavigation.PopAsync();
+                AppHarness.Click(AppHarness.Find<Button>(Assert.IsType<BuildingInstructionPopup>(PopupNavigation.PopupStack.Single()), "CLOSE"));
             }
             Assert.Equal(opened, AppHarness.OpenedUris.Count);
+            Assert.Empty(PopupNavigation.PopupStack);
 
             AppHarness.Tap(build);
             Assert.Empty(PopupNavigation.PopupStack);
+            Assert.Equal(opened + 1, AppHarness.OpenedUris.Count);
+
+            DbHelper.Instance.SetSetting(Const.SETTING_BUILD_SEARCH_COUNT, 0);
+            AppHarness.Tap(build);
+            AppHarness.Click(AppHarness.Find<Button>(PopupNavigation.PopupStack.Single(), "OPEN"));
+            Assert.Empty(PopupNavigation.PopupStack);
+            Assert.Equal(opened + 2, AppHarness.OpenedUris.Count);
             Assert.Equal("https://www.lego.com/en-us/service/buildinginstructions/search?initialsearch=71210#?text=71210", AppHarness.OpenedUris.Last().OriginalString);
         }
     }
