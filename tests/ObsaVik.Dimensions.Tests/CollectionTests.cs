@@ -55,6 +55,8 @@ namespace ObsaVik.Dimensions.Tests
             Assert.Equal(RedBrickState.Found, (await Data(again).FindRedBricks((a, b) => a.id - b.id)).First().Data.State);
             Assert.True((await Data(again).FindAdventureWorlds((a, b) => a.id - b.id)).First().RepairLocations[0].Data.IsRepaired);
             Assert.Equal(State.Wishlist, (await Data(again).FindPacks(x => x.id == 2, (a, b) => 0)).Single().Data.State);
+            App.Instance.ViewModels.Menu.ShowPage(Objects.MenuItem.Types.PacksWanted);
+            Assert.Equal("Wanted (1)", AppHarness.Shown(again).Title);
             Assert.Single(DbHelper.Instance.GetItems());
             Assert.Single(DbHelper.Instance.GetLevels());
         }
