@@ -49,9 +49,9 @@ namespace ObsaVik.Dimensions.Objects
             switch (sortBy)
             {
                 case SortBy.Owned:
-                    return (a, b) => Then(First(HasPackIn(a, State.Owned), HasPackIn(b, State.Owned)), a.name, b.name);
+                    return (a, b) => Then(First(a.HasPackIn(State.Owned), b.HasPackIn(State.Owned)), a.name, b.name);
                 case SortBy.Wishlist:
-                    return (a, b) => Then(First(HasPackIn(a, State.Wishlist), HasPackIn(b, State.Wishlist)), a.name, b.name);
+                    return (a, b) => Then(First(a.HasPackIn(State.Wishlist), b.HasPackIn(State.Wishlist)), a.name, b.name);
                 default:
                     return (a, b) => ByName(a.name, b.name);
             }
@@ -84,11 +84,6 @@ namespace ObsaVik.Dimensions.Objects
             if (sortBy == SortBy.Franchise)
                 return (a, b) => Then(ByName(a.Franchise?.name, b.Franchise?.name), a.name, b.name);
             return (a, b) => ByName(a.name, b.name);
-        }
-
-        private static bool HasPackIn(AbilityEx ability, State state)
-        {
-            return ability.Packs.Exists(x => x.Data?.State == state);
         }
 
         private static int ByName(string a, string b)

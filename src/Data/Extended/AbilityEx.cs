@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Linq;
 using ObsaVik.Dimensions.Interfaces;
 using Xamarin.Forms;
 
@@ -20,12 +19,20 @@ namespace ObsaVik.Dimensions.Data.Extended
         {
             get
             {
-                if (Packs.Any(x => x.Data?.State == State.Owned))
+                if (HasPackIn(State.Owned))
                     return PackEx.GetStateColor(State.Owned);
-                if (Packs.Any(x => x.Data?.State == State.Wishlist))
+                if (HasPackIn(State.Wishlist))
                     return PackEx.GetStateColor(State.Wishlist);
                 return PackEx.GetStateColor(State.None);
             }
+        }
+
+        /// <summary>
+        /// True when one of the packs that grant it has this saved state.
+        /// </summary>
+        internal bool HasPackIn(State state)
+        {
+            return Packs.Exists(x => x.Data?.State == state);
         }
 
         public bool ContainsSearchQuery(string searchQuery)
