@@ -74,11 +74,16 @@ namespace ObsaVik.Dimensions.Controls
 
         /// <summary>
         /// Clears and rebuilds all children, so repeated calls never stack up duplicate rows. A
-        /// group with no pieces gets no header.
+        /// group with no pieces gets no header, and a null list leaves the view empty.
         /// </summary>
         private void VisualizePack()
         {
             Children.Clear();
+
+            if (Pieces == null)
+            {
+                return;
+            }
 
             if (CharacterPieces.Any())
             {

@@ -45,8 +45,8 @@ namespace ObsaVik.Dimensions.Data
         }
 
         /// <summary>
-        /// Replaces the catalogue from the bundled data file, then links it. Any exception from
-        /// linking is swallowed, so the catalogue can be left partly linked.
+        /// Replaces the catalogue from the bundled data file, then links it. An exception from
+        /// linking is passed on to the caller.
         /// </summary>
         public void Reload()
         {
@@ -57,7 +57,7 @@ namespace ObsaVik.Dimensions.Data
             }
             catch (System.Exception)
             {
-
+                throw;
             }
         }
 

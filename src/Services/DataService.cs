@@ -55,7 +55,15 @@ namespace ObsaVik.Dimensions.Services
 
                 _data = new Data.Data();
 
-                _data.Reload();
+                try
+                {
+                    _data.Reload();
+                }
+                catch
+                {
+                    _state = State.Error;
+                    throw;
+                }
 
                 _state = State.Initialized;
             }

@@ -4,7 +4,10 @@ using System.Threading.Tasks;
 using ObsaVik.Dimensions.Data;
 using ObsaVik.Dimensions.Data.Extended;
 using ObsaVik.Dimensions.Data.Objects;
+using ObsaVik.Dimensions.Interfaces;
+using ObsaVik.Dimensions.Services;
 using ObsaVik.Dimensions.Services.Contracts;
+using Xamarin.Forms;
 using Xunit;
 using CheckBox = ObsaVik.Dimensions.Controls.CheckBox;
 
@@ -84,6 +87,23 @@ namespace ObsaVik.Dimensions.Tests
             var world = (await Data(app).FindAdventureWorlds((a, b) => a.id - b.id))[1];
             Assert.Equal("The Simpsons ", world.name);
             Assert.Equal("The Simpsons Adventure World", world.Fullname);
+        }
+
+        [Fact]
+        public async Task ACatalogueThatFailsToLinkIsNotHandedOnAndLoadsOnceTheCollectionIsMended()
+        {
+            AppHarness.StartFresh();
+            var first = new ItemDb { ItemId = 2, State = State.Owned };
+            DbHelper.Instance.UpdateOrInsert(first);
+            DbHelper.Instance.UpdateOrInsert(new ItemDb { ItemId = 2, State = State.Wishlist });
+            var data = new DataService();
+
+            var failing = data.GetPackCount();
+            Assert.Same(failing, await Task.WhenAny(failing, Task.Delay(5000)));
+            await Assert.ThrowsAsync<ArgumentException>(() => failing);
+
+            DependencyService.Get<IDatabase>().GetConnection().Delete(first);
+            Assert.Equal(State.Wishlist, (await data.FindPacks(x => x.id == 2, (a, b) => 0)).Single().Data.State);
         }
 
         [Fact]

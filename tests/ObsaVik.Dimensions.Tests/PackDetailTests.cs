@@ -31,6 +31,8 @@ namespace ObsaVik.Dimensions.Tests
             Assert.Contains("Wonder Woman", labels);
             Assert.Contains("Torpedo Bomber", labels);
             Assert.Contains("Laser Deflector", labels);
+            pieceView.Pieces = null;
+            Assert.Empty(pieceView.Children);
 
             AppHarness.Find<XFSegmentedButton>(page).SelectedOption = 1;
             AppHarness.Find<Editor>(page).Text = "Bought at the fair";

@@ -23,7 +23,7 @@ namespace ObsaVik.Dimensions.ViewModels.Base
             set
             {
                 // Unhooks the old option first so a replaced option no longer triggers refreshes.
-                if (SortOption != null)
+                if (SortOption != null && SortOption != value)
                 {
                     SortOption.PropertyChanged -= SortOptionChangedEventHandler;
                 }
